@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class GroundChanger : MonoBehaviour
+{
+    private void Awake()
+    {
+        // Requests one ground recolour check on scene load.
+        GroundCol.colChange = 1;
+    }
+}
