@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class ShopOpen : MonoBehaviour
+{
+    public static bool GameIsPaused = false;
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class SpawnSpike : MonoBehaviour
+{
+    public static int spawnc = 1;
+}
