@@ -18,8 +18,8 @@ namespace UnityEngine
         internal static long frame;
         internal static double realTime, gameTime;
 
-        // Start once before the first Update, Update on active objects, then coroutines, then the
-        // frame's destroys and a scene load.
+        // A load asked for between frames first; then Start once before the first Update, Update on
+        // active objects, coroutines, the frame's destroys and a load asked for in this frame.
         public static void Frame()
         {
             SceneManager.LoadPending();

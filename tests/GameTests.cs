@@ -231,7 +231,10 @@ public class GameTests : IDisposable
     public void BackgroundChoiceSavesAndReloadsAfterTheAd()
     {
         Play(0);
+        GameObject cube = SampleScene.cube;
         Run("bg 1");
+        Assert.NotSame(cube, SampleScene.cube);
+        Assert.Equal(0, MusicScript.adMusic);
         Assert.Equal(1, Saved("bgID"));
         Assert.True(SampleScene.mountain.activeSelf);
         Assert.False(SampleScene.dMusic.activeSelf);
@@ -240,7 +243,7 @@ public class GameTests : IDisposable
         Assert.True(SampleScene.forest.activeSelf);
 
         Advertisement.result = ShowResult.Failed;
-        GameObject cube = SampleScene.cube;
+        cube = SampleScene.cube;
         Run("bg 1");
         Assert.Equal(1, MusicScript.adMusic);
         Assert.Same(cube, SampleScene.cube);
