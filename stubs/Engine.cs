@@ -16,7 +16,8 @@ namespace UnityEngine
         internal static readonly List<GameObject> objects = new List<GameObject>();
         internal static bool loading;
         internal static long frame;
-        internal static double realTime, gameTime;
+        internal static double gameTime;
+        internal static double realTime => frame * (double)step;
 
         // A load asked for between frames first; then Start once before the first Update, Update on
         // active objects, coroutines, the frame's destroys and a load asked for in this frame.
@@ -24,9 +25,8 @@ namespace UnityEngine
         {
             SceneManager.LoadPending();
             frame++;
-            realTime = frame * (double)step;
             gameTime += Time.deltaTime;
-            MonoBehaviour[] scripts = Scripts();
+            MonoBehaviour[] scripts = objects.Where(o => o.activeSelf && !o.destroyed).SelectMany(o => o.components.OfType<MonoBehaviour>()).ToArray();
             foreach (MonoBehaviour b in scripts.Where(b => !b.started))
             {
                 b.started = true;
@@ -45,11 +45,6 @@ namespace UnityEngine
             }
             objects.RemoveAll(o => o.destroyed);
             SceneManager.LoadPending();
-        }
-
-        static MonoBehaviour[] Scripts()
-        {
-            return objects.Where(o => o.activeSelf && !o.destroyed).SelectMany(o => o.components.OfType<MonoBehaviour>()).ToArray();
         }
     }
 
@@ -147,10 +142,7 @@ namespace UnityEngine.SceneManagement
             Engine.loading = false;
             foreach (GameObject o in Engine.objects.Skip(first).ToArray())
             {
-                if (o.activeSelf)
-                {
-                    o.Wake();
-                }
+                o.Wake();
             }
         }
     }

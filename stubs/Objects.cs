@@ -46,10 +46,7 @@ namespace UnityEngine
             }
             clone.live = true;
             Engine.objects.Add(clone);
-            if (clone.activeSelf)
-            {
-                clone.Wake();
-            }
+            clone.Wake();
             return clone;
         }
 
@@ -86,10 +83,7 @@ namespace UnityEngine
         public void SetActive(bool value)
         {
             activeSelf = value;
-            if (value && live && !Engine.loading)
-            {
-                Wake();
-            }
+            Wake();
         }
 
         public T GetComponent<T>() where T : Component
@@ -102,10 +96,7 @@ namespace UnityEngine
             T component = new T();
             component.gameObject = this;
             components.Add(component);
-            if (activeSelf && live && !Engine.loading)
-            {
-                Wake();
-            }
+            Wake();
             return component;
         }
 
@@ -124,8 +115,13 @@ namespace UnityEngine
             return Engine.objects.Where(o => o.tag == tag && o.activeSelf && !o.destroyed).ToArray();
         }
 
+        // Awake runs once a script is on an active live object, and waits while a scene is being built.
         internal void Wake()
         {
+            if (!activeSelf || !live || Engine.loading)
+            {
+                return;
+            }
             foreach (MonoBehaviour b in components.OfType<MonoBehaviour>().ToArray())
             {
                 if (!b.awoken)
