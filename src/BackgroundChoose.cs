@@ -22,9 +22,8 @@ public class BackgroundChoose : MonoBehaviour
 
     void HandleAdResult(ShowResult sr)
     {
-        // Only a finished or skipped ad restores music and reloads; a failed ad leaves adMusic at
-        // 1.
-        if (sr == ShowResult.Finished || sr == ShowResult.Skipped)
+        // Any result, a failed ad too, restores music and reloads so the chosen background shows.
+        if (sr == ShowResult.Finished || sr == ShowResult.Skipped || sr == ShowResult.Failed)
         {
             MusicScript.adMusic = 0;
             SceneManager.LoadScene("SampleScene");

@@ -7,15 +7,20 @@ public class Jump : MonoBehaviour
     [SerializeField] public static int jumped = 0;
     [SerializeField] private int jumpHeight = 10;
     private int jumpCounter = 1;
+    private bool timing = false;
     public GameObject cube;
     void OnMouseDown()
     {
         if (CubeCollider.high_buff)
         {
             // High buff raises this jump to 12; the height is put back to 10 at the end of every
-            // tap.
+            // tap. One timer at a time, so an old one cannot end a later buff.
             jumpHeight = 12;
-            StartCoroutine(Timer());
+            if (!timing)
+            {
+                timing = true;
+                StartCoroutine(Timer());
+            }
         }
 
         // buynum 8 allows a second mid-air jump; jumped is reset on ground contact.
@@ -54,5 +59,6 @@ public class Jump : MonoBehaviour
     {
         yield return new WaitForSecondsRealtime(5);
         CubeCollider.high_buff = false;
+        timing = false;
     }
 }

@@ -245,8 +245,9 @@ public class GameTests : IDisposable
         Advertisement.result = ShowResult.Failed;
         cube = SampleScene.cube;
         Run("bg 1");
-        Assert.Equal(1, MusicScript.adMusic);
-        Assert.Same(cube, SampleScene.cube);
+        Assert.Equal(0, MusicScript.adMusic);
+        Assert.NotSame(cube, SampleScene.cube);
+        Assert.True(SampleScene.mountain.activeSelf);
     }
 
     [Fact]
