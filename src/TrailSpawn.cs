@@ -12,7 +12,7 @@ public class TrailSpawn : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        spawn = SpawnTrial();
+        spawn = SpawnTrail();
     }
 
     // Update is called once per frame
@@ -30,7 +30,7 @@ public class TrailSpawn : MonoBehaviour
             StopCoroutine(spawn);
         }
     }
-    IEnumerator SpawnTrial()
+    IEnumerator SpawnTrail()
     {
         while (true)
         {
