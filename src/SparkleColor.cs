@@ -9,8 +9,7 @@ public class SparkleColor : MonoBehaviour
         if(Global.bgID == 2)
         {
             // Green tint for sparkles on background 2.
-            Color thisColor = new Color(0.094f, 0.25f, 0.16f);
-            sprite.color = thisColor;
+            sprite.color = new Color(0.094f, 0.25f, 0.16f);
         }
     }
 }

@@ -8,7 +8,7 @@ public class SparkleFly : MonoBehaviour
     float finishy = -2.0f;
     void Start()
     {
-        finishy = transform.localPosition.y + (Random.Range(0.45f, 0.8f));
+        finishy = transform.localPosition.y + Random.Range(0.45f, 0.8f);
         finishx = transform.localPosition.x - 1f;
         speedy = Random.Range(0.5f, 1.6f);
         speedx = Random.Range(1.5f, 2.5f);

@@ -34,7 +34,7 @@ public class TrailSpawn : MonoBehaviour
     {
         while (true)
         {
-            Instantiate(trail, new Vector3(transform.position.x, transform.position.y, transform.position.z), Quaternion.identity);
+            Instantiate(trail, transform.position, Quaternion.identity);
             yield return new WaitForSecondsRealtime(0.1f);
         }
     }
