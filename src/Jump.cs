@@ -6,7 +6,7 @@ public class Jump : MonoBehaviour
 {
     [SerializeField] public static int jumped = 0;
     [SerializeField] private int jumpHeight = 10;
-    private int jumpCounter = 1;
+    private int maxJumps = 1;
     private bool timing = false;
     public GameObject cube;
     void OnMouseDown()
@@ -26,13 +26,13 @@ public class Jump : MonoBehaviour
         // buynum 8 allows a second mid-air jump; jumped is reset on ground contact.
         if (Global.buynum >= 8)
         {
-            jumpCounter = 2;
+            maxJumps = 2;
         }
         if (Global.buynum >= 2) {
             // Exact compare against the two run speeds blocks taps during the 0.1 death slow-down.
             if (Time.timeScale == 1.1f || Time.timeScale == 1.5f)
             {
-                if (jumped < jumpCounter)
+                if (jumped < maxJumps)
                 {
                     jumped += 1;
                     if (Global.buynum >= 10)
