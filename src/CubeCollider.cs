@@ -22,7 +22,7 @@ public class CubeCollider : MonoBehaviour
     public static bool strength_buff;
     public static bool extra_life;
     public static bool dead = false;
-    IEnumerator sparkCour;
+    IEnumerator sparkleRoutine;
     void Awake()
     {
         // Static, so it must be cleared on every scene load.
@@ -32,7 +32,7 @@ public class CubeCollider : MonoBehaviour
     {
         // One enumerator is kept so StopCoroutine can stop the same sparkle loop StartCoroutine
         // started.
-        sparkCour = SpawnSparkle();
+        sparkleRoutine = SpawnSparkle();
         if(Global.buynum >= 11)
         {
             extra_life = true;
@@ -42,7 +42,7 @@ public class CubeCollider : MonoBehaviour
     {
         if (collision.gameObject.tag == "Ground")
         {
-            StopCoroutine(sparkCour);
+            StopCoroutine(sparkleRoutine);
         }
     }
     void OnTriggerEnter2D( Collider2D other)
@@ -88,7 +88,7 @@ public class CubeCollider : MonoBehaviour
             // Landing clears spin and resets the jump count so the cube can jump again.
             GetComponent<ConstantForce2D>().torque = 0f;
             Jump.jumped = 0;
-            StartCoroutine(sparkCour);
+            StartCoroutine(sparkleRoutine);
         }
         // With a spare life, a spike hit spends it as a five-second shield instead of killing the
         // cube.
